@@ -556,10 +556,9 @@ namespace tsp
                     }
                     udaljenosti[i][i] = 0;
                 }
-            }
 
-            // The start button is shown even when the dialog was cancelled, with no cities loaded.
-            buttonKreni.Visible = true;
+                buttonKreni.Visible = true;
+            }
         }
         private double izracunajDobrotu(ArrayList kromosom)
         {
@@ -721,8 +720,7 @@ namespace tsp
             int rndB = -1;
             int najVj = -1;
             // A rate ending in "pp" is per thousand and is drawn with Next(1000); otherwise it is
-            // per hundred. Because of <=, a rate of n fires for n+1 of the outcomes, e.g. "5p"
-            // gives 6 in 100.
+            // per hundred. A rate of n fires for n of the outcomes, e.g. "5p" gives 5 in 100.
             if (str_vM.EndsWith("pp"))
             {
                 najVj = Convert.ToInt32(str_vM.Remove(str_vM.IndexOf("p")));
@@ -738,7 +736,7 @@ namespace tsp
                 if (pomBool)
                 {
                     rndB = rnd.Next(1000);
-                    if (rndB <= najVj)
+                    if (rndB < najVj)
                     {
                         int tmp = rnd.Next(zaMutirati.Chromosome.Count);
                         // Swapping the positions of city i and a random city keeps the tour a
@@ -751,7 +749,7 @@ namespace tsp
                 else
                 {
                     rndB = rnd.Next(100);
-                    if (rndB <= najVj)
+                    if (rndB < najVj)
                     {
                         int tmp = rnd.Next(zaMutirati.Chromosome.Count);
                         zaMutirati.Chromosome[zaMutirati.Chromosome.IndexOf(tmp)] = zaMutirati.Chromosome[i];
