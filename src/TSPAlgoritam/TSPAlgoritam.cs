@@ -524,6 +524,7 @@ namespace tsp
                 // file must match it.
                 PointF p = new PointF((float)double.Parse(g0[0]), (float)double.Parse(g0[1]));
                 lista.Add(p);
+                listBoxStatistika.Items.Add(p);
 
                 PointF min = new PointF(p.X, p.Y);
                 PointF max = new PointF(p.X, p.Y);
