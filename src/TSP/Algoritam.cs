@@ -255,28 +255,22 @@ namespace TSP
 			{
 				if(i>tockaP1 && i<=tockaP2) continue;
 				// A conflicting city is replaced through the matching of the swapped segment. The
-				// mapping is followed at most two steps.
+				// mapping is followed until it reaches a city that is free.
 				if(temp1.Contains(Rod1.Chromosome[i]))
 				{
 					int index = Rod2.Chromosome.IndexOf(Rod1.Chromosome[i]);
-					if(temp1.Contains(Rod1.Chromosome[index]))
-					{
+					while(temp1.Contains(Rod1.Chromosome[index]))
 						index = Rod2.Chromosome.IndexOf(Rod1.Chromosome[index]);
-						temp1[i] = Rod1.Chromosome[index];
-					}
-					else temp1[i] = Rod1.Chromosome[index];
+					temp1[i] = Rod1.Chromosome[index];
 				}
 				else temp1[i] = (int)Rod1.Chromosome[i];
 				//na isti naèin ponavljam za drugi
 				if(temp2.Contains(Rod2.Chromosome[i]))
 				{
 					int index = Rod1.Chromosome.IndexOf(Rod2.Chromosome[i]);
-					if(temp2.Contains(Rod2.Chromosome[index]))
-					{
+					while(temp2.Contains(Rod2.Chromosome[index]))
 						index = Rod1.Chromosome.IndexOf(Rod2.Chromosome[index]);
-						temp2[i] = Rod2.Chromosome[index];
-					}
-					else temp2[i] = Rod2.Chromosome[index];
+					temp2[i] = Rod2.Chromosome[index];
 
 				}
 				else temp2[i] = (int)Rod2.Chromosome[i];

@@ -265,12 +265,8 @@ namespace TSP
 				crtajStazu = false;
 
 				//random potocka za subtourcrossover
-				int t1 = rnd.Next(1, brGradova);
-				int t2;
-				do
-				{
-					t2 = rnd.Next(1, brGradova);
-				} while (t1 <= t2);
+				int t1 = rnd.Next(brGradova - 1);
+				int t2 = rnd.Next(t1 + 1, brGradova);
 				
 				while (true)
 				{
@@ -378,12 +374,8 @@ namespace TSP
 				crtajStazu = false;
 
 				//random potocka za subtour_crossover
-				int t1 = rnd.Next(1, brGradova);
-				int t2;
-				do
-				{
-					t2 = rnd.Next(1, brGradova);
-				} while (t1 <= t2);
+				int t1 = rnd.Next(brGradova - 1);
+				int t2 = rnd.Next(t1 + 1, brGradova);
 
 				while (true)
 				{
