@@ -47,6 +47,9 @@ namespace TSP
 
 		//kada je true crta se najbolja staza
 		private Boolean crtajStazu = false;
+
+		//STOP ga postavlja na true, a algoritam tada staje na kraju generacije
+		private Boolean zaustavi = false;
 		private System.Windows.Forms.Label labelVrijeme;
 
 		#endregion
@@ -228,6 +231,7 @@ namespace TSP
 			
 
 			//pokretanje genetskog algoritma u zasebnom threadu
+			zaustavi = false;
 			pokreniAlgoritam = new Thread(new ThreadStart(this.algoritamStart));
 			// A background thread does not keep the process alive after the form closes.
 			pokreniAlgoritam.IsBackground = true;
@@ -249,9 +253,6 @@ namespace TSP
 			int generacija = 0;
 			Random rnd = new Random();
 
-			labelGen.Text = "";
-			labelVrijeme.Text = "";
-
 			//GENERACIONI NAČIN
 			//********************************
 			if (parametri.VrstaSelekcije == 0)
@@ -261,7 +262,7 @@ namespace TSP
 
 				//pokaži najkraću stazu u inicijalnoj populaciji
 				crtajStazu = true;
-				CrtacaPloca.Invalidate();
+				Invoke(new MethodInvoker(CrtacaPloca.Invalidate));
 				crtajStazu = false;
 
 				//random potocka za subtourcrossover
@@ -270,11 +271,8 @@ namespace TSP
 				
 				while (true)
 				{
-					//ispisi broj generacije
-					labelGen.Text = "Generacija/Nepromjenjeni: " + generacija.ToString() + ", Najkraca staza: " + najbolji.DuljinaPuta.ToString();
-
-					//pokaži najkraću stazu u generaciji
-					if (crtajStazu) CrtacaPloca.Invalidate();
+					//ispisi broj generacije i pokaži najkraću stazu u generaciji
+					ispisiGeneraciju(generacija);
 					crtajStazu = false;
 
 					//prirodna selekcija populacije
@@ -335,6 +333,8 @@ namespace TSP
 					}
 
 					//da li stati
+					if (zaustavi)
+						break;
 					if (parametri.UvjetZaustavljanja == 0)
 					{
 						if (parametri.BrojGeneracija == generacija)
@@ -370,7 +370,7 @@ namespace TSP
 
 				//pokaži najkraću stazu u inicijalnoj populaciji
 				crtajStazu = true;
-				CrtacaPloca.Invalidate();
+				Invoke(new MethodInvoker(CrtacaPloca.Invalidate));
 				crtajStazu = false;
 
 				//random potocka za subtour_crossover
@@ -379,11 +379,8 @@ namespace TSP
 
 				while (true)
 				{
-					//ispisi broj generacije
-					labelGen.Text = "Generacija/Nepromjenjeni: " + generacija.ToString() + ", Najkraca staza: " + najbolji.DuljinaPuta.ToString();
-
-					//pokaži najkraću stazu u generaciji
-					if (crtajStazu) CrtacaPloca.Invalidate();
+					//ispisi broj generacije i pokaži najkraću stazu u generaciji
+					ispisiGeneraciju(generacija);
 					crtajStazu = false;
 
 					//operatori genetskog algoritma
@@ -459,6 +456,8 @@ namespace TSP
 					}
 
 					//da li stati
+					if (zaustavi)
+						break;
 					if (parametri.UvjetZaustavljanja == 0)
 					{
 						if (parametri.BrojGeneracija == generacija)
@@ -479,41 +478,39 @@ namespace TSP
 				crtajStazu = false;
 
 			}
-			labelGen.Text = najbolji.ToString();
-			stop = System.DateTime.Now;
-			interval = stop - start;
-			labelVrijeme.Text = "Vrijeme izvođenja: " + interval.ToString();
+			// The controls belong to the window's thread, so the result is shown through it.
+			Invoke(new MethodInvoker(delegate
+			{
+				labelGen.Text = najbolji.ToString();
+				stop = System.DateTime.Now;
+				interval = stop - start;
+				labelVrijeme.Text = "Vrijeme izvođenja: " + interval.ToString();
 
-			buttonStani.Visible = false;
-			buttonStart.Enabled = true;
-			buttonParametri.Enabled = true;
-			buttonReset.Enabled = true;
-			// Left true so the final best route stays drawn on later repaints.
-			crtajStazu = true;
+				buttonStani.Visible = false;
+				buttonStart.Enabled = true;
+				buttonParametri.Enabled = true;
+				buttonReset.Enabled = true;
+				// Left true so the final best route stays drawn on later repaints.
+				crtajStazu = true;
+				CrtacaPloca.Invalidate();
+			}));
+		}
+
+		//ispis generacije iz threada algoritma, kroz thread prozora
+		private void ispisiGeneraciju(int generacija)
+		{
+			Invoke(new MethodInvoker(delegate
+			{
+				labelGen.Text = "Generacija/Nepromjenjeni: " + generacija.ToString() + ", Najkraca staza: " + najbolji.DuljinaPuta.ToString();
+				if (crtajStazu) CrtacaPloca.Invalidate();
+			}));
 		}
 
 //**************************************************************************
 		private void buttonStani_Click(object sender, System.EventArgs e)
 		{
-			//prikazi najkraću stazu do postignute generacije
-			crtajStazu = true;
-
-			//zaustavi thread
-			pokreniAlgoritam.Abort();
-
-			//prikazi najkraću stazu do postignute generacije
-			labelGen.Text = najbolji.ToString();
-			stop = System.DateTime.Now;
-			interval = stop - start;
-			labelVrijeme.Text = "Vrijeme izvođenja: " + interval.ToString();
-			// The populations are emptied after an abort. Start builds a new Algoritam anyway.
-			TSPAlg.SortPop.Clear();
-			TSPAlg.Populacija.Clear();
-
-			buttonParametri.Enabled = true;
-			buttonStart.Enabled = true;
-			buttonReset.Enabled = true;
-			buttonStani.Visible = false;		
+			//zaustavi thread: on završava generaciju i prikazuje najkraću stazu do postignute generacije
+			zaustavi = true;
 		}
 
 		private void CrtacaPloca_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
