@@ -561,6 +561,10 @@ namespace TSP
 						return;
 					}
 						
+						// A single clicked city is dropped, so that city n of the file is
+						// tocke[n] and PathPoints[n*4].
+						tocke.Clear();
+						mousePath.Reset();
 						brGradova = int.Parse(g.GetValue("info","brojGradova"));
 						// The file gives the city count under info/brojGradova and city n as "x y"
 						// under tocke/tn. Points start at t0.
