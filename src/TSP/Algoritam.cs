@@ -15,6 +15,9 @@ namespace TSP
 		private double _epsilon;
 		public ArrayList Populacija;
 		public ArrayList SortPop;
+		// One generator for every draw: a new Random() for each call takes its seed from the clock,
+		// so calls within one tick would repeat the same draws.
+		private Random rand = new Random();
 
 		public Algoritam(int brojClanova, int brGradova, int vjerSel, double epsilon, double[][] matricaUdalj)
 		{
@@ -67,8 +70,6 @@ namespace TSP
 		private void inicijaliziraj(int brojClanova)
 		{
 			ArrayList jedinkaTmp = new ArrayList();
-			Random rand = new Random();
-
 			for(int i=0; i<brojClanova; i++)
 			{
 				for(int j=0; j<_brojGradova; j++)
@@ -190,7 +191,6 @@ namespace TSP
 
 			temp.Add(temp1[0]);
 
-			Random rand = new Random();
 			for(int i=1;i<temp1.Count;i++)
 			{
 				// Finds the successor of the last placed city in each parent, wrapping from the
@@ -296,8 +296,6 @@ namespace TSP
 			bool prvi = true;
 			bool drugi = true;
 
-			Random rand = new Random();
-
 			//prvi izabiriem slucajan grad
 			int izabrani = rand.Next(_brojGradova);
 			//od njega racunam indexe
@@ -362,8 +360,6 @@ namespace TSP
 			foreach(int broj in zaMutirati.Chromosome)
 				temp.Add(broj);
 
-			Random rand = new Random();
-
 			// indexI and indexJ may be equal, in which case the tour is left unchanged.
 			int indexI = rand.Next(_brojGradova);
 			int indexJ = rand.Next(_brojGradova);
@@ -385,8 +381,6 @@ namespace TSP
 			ArrayList temp = new ArrayList();
 			foreach(int broj in zaMutirati.Chromosome)
 				temp.Add(broj);
-
-			Random rand = new Random();
 
 			int indexI = rand.Next(_brojGradova);
 			int indexJ = rand.Next(_brojGradova);

@@ -650,8 +650,6 @@ namespace tsp
             bool rod1ON = true;
             bool rod2ON = true;
 
-            // This local Random hides the field rnd.
-            Random rnd = new Random();
             int pocetnaPnt = rnd.Next(brGradova);
 
             //pronadji zadani broj u oba roditelja
