@@ -31,7 +31,7 @@ namespace TSP
 
 		/// <summary>
 		/// Metoda dohvaća vrijednost danog elementa u danoj sekciji XML datoteke.
-		/// Ako je došlo do pogreške vraća string s porukom pogreške.
+		/// Ako element ne postoji baca iznimku s porukom pogreške.
 		/// </summary>
 		/// <param name="section"></param>
 		/// <param name="name"></param>
@@ -47,7 +47,7 @@ namespace TSP
 			}
 			catch(Exception Ex)
 			{
-				m_Result = Ex.Message;
+				throw new Exception("Ne mogu procitati " + section + "/" + name + "! Err Msg:" + Ex.Message);
 			}
 			return m_Result;
 		}

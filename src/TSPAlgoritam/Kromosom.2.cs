@@ -32,9 +32,6 @@ namespace tsp
             set { this._duljinaPuta = value; }
         }
 
-        /// <summary>
-        /// The tour itself is built in sb but not included in the returned string.
-        /// </summary>
         public override string ToString()
         {
             StringBuilder sb = new StringBuilder();
@@ -43,7 +40,7 @@ namespace tsp
             {
                 sb.AppendFormat("{0}, ", c);
             }
-            return "staza =  duljina = " + this._duljinaPuta;
+            return "staza = " + sb.ToString() + " duljina = " + this._duljinaPuta;
         }
 
         #region IComparable Members

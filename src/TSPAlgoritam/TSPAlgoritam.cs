@@ -508,36 +508,39 @@ namespace tsp
                 try
                 {
                     g = new gradovi(s);
+
+                    // The city count comes from info/brojGradova; cities are read as tocke/t0 ..
+                    // t{n-1}, each as "x y" separated by one space.
+                    brGradova = int.Parse(g.GetValue("info", "brojGradova"));
+
+                    string[] g0 = g.GetValue("tocke", "t0").Split(' ');
+                    // Coordinates are parsed with the current culture, so the decimal separator in the
+                    // file must match it.
+                    PointF p = new PointF((float)double.Parse(g0[0]), (float)double.Parse(g0[1]));
+                    lista.Add(p);
+                    listBoxStatistika.Items.Add(p);
+
+                    PointF min = new PointF(p.X, p.Y);
+                    PointF max = new PointF(p.X, p.Y);
+
+                    // p is a struct, so each Add stores a copy and changing p afterwards leaves
+                    // earlier entries as they are.
+                    for (int i = 1; i < brGradova; i++)
+                    {
+                        string[] ponovljeni = g.GetValue("tocke", "t" + i.ToString()).Split(' ');
+                        p.X = (float)double.Parse(ponovljeni[0]);
+                        p.Y = (float)double.Parse(ponovljeni[1]);
+                        lista.Add(p);
+                        listBoxStatistika.Items.Add(lista[i]);
+                    }
                 }
                 catch (Exception ex)
                 {
+                    // A file that can't be opened, or a missing or malformed city, is shown, and
+                    // the problem that is only partly read can't be run.
                     MessageBox.Show(this, ex.Message);
+                    buttonKreni.Visible = false;
                     return;
-                }
-
-                // The city count comes from info/brojGradova; cities are read as tocke/t0 ..
-                // t{n-1}, each as "x y" separated by one space.
-                brGradova = int.Parse(g.GetValue("info", "brojGradova"));
-
-                string[] g0 = g.GetValue("tocke", "t0").Split(' ');
-                // Coordinates are parsed with the current culture, so the decimal separator in the
-                // file must match it.
-                PointF p = new PointF((float)double.Parse(g0[0]), (float)double.Parse(g0[1]));
-                lista.Add(p);
-                listBoxStatistika.Items.Add(p);
-
-                PointF min = new PointF(p.X, p.Y);
-                PointF max = new PointF(p.X, p.Y);
-
-                // p is a struct, so each Add stores a copy and changing p afterwards leaves
-                // earlier entries as they are.
-                for (int i = 1; i < brGradova; i++)
-                {
-                    string[] ponovljeni = g.GetValue("tocke", "t" + i.ToString()).Split(' ');
-                    p.X = (float)double.Parse(ponovljeni[0]);
-                    p.Y = (float)double.Parse(ponovljeni[1]);
-                    lista.Add(p);
-                    listBoxStatistika.Items.Add(lista[i]);
                 }
 
                 udaljenosti = new double[brGradova][];

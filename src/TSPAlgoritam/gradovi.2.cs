@@ -38,9 +38,8 @@ namespace tsp
             }
             catch (Exception ex)
             {
-                // On a missing node, the exception message is returned in place of a value, so
-                // callers that parse the result will fail on it.
-                return ex.Message;
+                // A missing node is an error that the caller shows, not a value.
+                throw new Exception("Ne mogu procitati " + section + "/" + name + "! Err Msg:" + ex.Message);
             }
         }
     

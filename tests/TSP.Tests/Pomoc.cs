@@ -41,6 +41,51 @@ namespace TSP.Tests
 			Zovi(o, handler, null, EventArgs.Empty);
 		}
 
+		/// <summary>Hands the dialogs that open, one after another, to the steps in turn. A step runs
+		/// from the message loop, so it may open the next dialog itself.</summary>
+		public static void Dijalozi(params Action<Form>[] koraci)
+		{
+			int korak = 0;
+			Form zadnji = null;
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				Form vrh = null;
+				foreach (Form f in Application.OpenForms)
+					if (f.Modal && f.Visible)
+						vrh = f;
+				if (vrh == null || vrh == zadnji)
+					return;
+				zadnji = vrh;
+				Action<Form> radnja = koraci[korak++];
+				if (korak == koraci.Length)
+					timer.Stop();
+				vrh.BeginInvoke(new MethodInvoker(delegate { radnja(vrh); }));
+			};
+			timer.Start();
+		}
+
+		/// <summary>A step that chooses the file in Mono's open-file dialog.</summary>
+		public static Action<Form> Datoteka(string put)
+		{
+			return delegate (Form dijalog)
+			{
+				// Closing the dialog while its file view still draws icons on another thread
+				// deadlocks Mono, so the view gets a second first.
+				Cekaj(() => false, 1);
+				foreach (Control c in dijalog.Controls)
+					if (c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle != ComboBoxStyle.DropDownList)
+						c.Text = put;
+				((Button)dijalog.AcceptButton).PerformClick();
+			};
+		}
+
+		public static void Zatvori(Form dijalog)
+		{
+			dijalog.Close();
+		}
+
 		/// <summary>Pumps the window's messages at least once, until the condition holds or the
 		/// time runs out.</summary>
 		public static bool Cekaj(Func<bool> uvjet, int sekundi)

@@ -92,9 +92,31 @@ namespace TSP.Tests
 			Assert.Equal("12", g.GetValue("info", "brojGradova"));
 			Assert.Equal("60 200", g.GetValue("tocke", "t0"));
 			Assert.Equal("60 80", g.GetValue("tocke", "t11"));
+			Assert.StartsWith("Ne mogu procitati tocke/t12!", Assert.Throws<Exception>(() => g.GetValue("tocke", "t12")).Message);
 
 			Exception ex = Assert.Throws<Exception>(() => new tsp.gradovi(Path.Combine(izlaz, "TSP.Tests.dll")));
 			Assert.StartsWith("Ne mogu otvoriti datoteku!", ex.Message);
+		}
+
+		[Fact]
+		public void B2_UcitajListsTheCitiesAndShowsKreni_AndAFileWithAMissingCityIsShown()
+		{
+			TSPAlgoritam prozor = new TSPAlgoritam();
+			prozor.Show();
+			ListBox lista = Pomoc.Polje<ListBox>(prozor, "listBoxStatistika");
+			Button kreni = Pomoc.Polje<Button>(prozor, "buttonKreni");
+			Pomoc.Dijalozi(Pomoc.Datoteka(Path.Combine(izlaz, "gradovi12.xml")));
+			Pomoc.Klik(prozor, "buttonUcitaj_Click");
+			Assert.Equal(new System.Drawing.PointF(60, 200), lista.Items[lista.Items.Count - 12]);
+			Assert.Equal(new System.Drawing.PointF(60, 80), lista.Items[lista.Items.Count - 1]);
+			Assert.True(kreni.Visible);
+
+			File.WriteAllText("los.xml", "<problem><info><brojGradova>4</brojGradova></info>"
+				+ "<tocke><t0>0 0</t0><t1>30 40</t1><t2>60 0</t2></tocke></problem>");
+			Pomoc.Dijalozi(Pomoc.Datoteka(Path.GetFullPath("los.xml")), Pomoc.Zatvori);
+			Pomoc.Klik(prozor, "buttonUcitaj_Click");
+			Assert.False(kreni.Visible);
+			prozor.Close();
 		}
 
 		[Fact]
