@@ -262,7 +262,7 @@ namespace TSP
 
 				//pokaži najkraću stazu u inicijalnoj populaciji
 				crtajStazu = true;
-				Invoke(new MethodInvoker(CrtacaPloca.Invalidate));
+				Invoke(new MethodInvoker(CrtacaPloca.Refresh));
 				crtajStazu = false;
 
 				//random potocka za subtourcrossover
@@ -303,9 +303,9 @@ namespace TSP
 					//obavi mutaciju
 					//broj mutacija
 					brKrizanja = TSPAlg.Populacija.Count * parametri.VjerojatnostMutacije / 100;
+					ArrayList indexi = new ArrayList();
 					for (int k = 0; k < brKrizanja; k++)
 					{
-						ArrayList indexi = new ArrayList();
 						int d;
 						do
 						{
@@ -370,7 +370,7 @@ namespace TSP
 
 				//pokaži najkraću stazu u inicijalnoj populaciji
 				crtajStazu = true;
-				Invoke(new MethodInvoker(CrtacaPloca.Invalidate));
+				Invoke(new MethodInvoker(CrtacaPloca.Refresh));
 				crtajStazu = false;
 
 				//random potocka za subtour_crossover
@@ -496,13 +496,14 @@ namespace TSP
 			}));
 		}
 
-		//ispis generacije iz threada algoritma, kroz thread prozora
+		//ispis generacije iz threada algoritma, kroz thread prozora; Refresh crta ploču odmah, dok je
+		//crtajStazu još true
 		private void ispisiGeneraciju(int generacija)
 		{
 			Invoke(new MethodInvoker(delegate
 			{
 				labelGen.Text = "Generacija/Nepromjenjeni: " + generacija.ToString() + ", Najkraca staza: " + najbolji.DuljinaPuta.ToString();
-				if (crtajStazu) CrtacaPloca.Invalidate();
+				if (crtajStazu) CrtacaPloca.Refresh();
 			}));
 		}
 
@@ -517,6 +518,7 @@ namespace TSP
 		{
 			Brush re = new SolidBrush(Color.Tomato);
 			e.Graphics.FillPath(re, mousePath);
+			re.Dispose();
 
 			if (crtajStazu)
 			{
@@ -526,6 +528,7 @@ namespace TSP
 				// last city back to the first.
 				for (int i=0; i < brGradova; i++)				
 					e.Graphics.DrawLine(redPen, mousePath.PathPoints[(int)najbolji.Chromosome[i]*4], mousePath.PathPoints[(int)najbolji.Chromosome[(i+1)%brGradova]*4]);
+				redPen.Dispose();
 			}
 		}
 
@@ -554,12 +557,6 @@ namespace TSP
 					try
 					{
 						g = new gradovi(fajl);
-					}
-					catch (Exception ex)
-					{
-						MessageBox.Show(this, ex.Message);
-						return;
-					}
 						
 						// A single clicked city is dropped, so that city n of the file is
 						// tocke[n] and PathPoints[n*4].
@@ -647,6 +644,14 @@ namespace TSP
 							mousePath.AddRectangle(pravokutnik);			
 							CrtacaPloca.Invalidate();
 						}
+					}
+					// A file that can't be opened, or a missing or malformed city count or city, is
+					// shown and leaves the buttons as they were.
+					catch (Exception ex)
+					{
+						MessageBox.Show(this, ex.Message);
+						return;
+					}
 						
 					buttonParametri.Visible = true;
 					ucitajUdaljenosti.Enabled = false;
@@ -706,6 +711,7 @@ namespace TSP
 				buttonStart.Visible = true;
 				buttonParametri.Enabled = false;
 			}
+			Form.Dispose();
 		}
 
 		private void buttonReset_Click(object sender, System.EventArgs e)

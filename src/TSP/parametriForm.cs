@@ -459,7 +459,6 @@ namespace TSP
 			// 
 			// buttonOK
 			// 
-			this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.buttonOK.Location = new System.Drawing.Point(240, 248);
 			this.buttonOK.Name = "buttonOK";
 			this.buttonOK.TabIndex = 1;
@@ -500,63 +499,85 @@ namespace TSP
 		#endregion
 
 		/// <summary>
-		/// OK closes the dialog through DialogResult.OK; a non-numeric entry throws before later
-		/// fields are stored, leaving the copy half updated.
+		/// OK closes the dialog through DialogResult.OK once every field is stored. A value that is not
+		/// a number, or a population too small for the chosen selection, is shown in a message box and
+		/// keeps the dialog open, so the caller never reads a half-updated copy.
 		/// </summary>
 		private void buttonOK_Click(object sender, System.EventArgs e)
 		{
-			//osnovni parametri
-			this.Parametri.VelPopulacije = Convert.ToInt32(textBoxVelicinaPopulacije.Text);
-			// Only the field of the chosen stopping rule is written; the other keeps the value it
-			// had in the copy, so it survives a later switch back.
-			if (radioButtonBrojGeneracija.Checked)
+			try
 			{
-				this.Parametri.UvjetZaustavljanja = 0;
-				this.Parametri.BrojGeneracija = Convert.ToInt32(textBoxBrojGeneracija.Text);
-			}
-			else
-			{
-				this.Parametri.UvjetZaustavljanja = 1;
-				this.Parametri.NepromjenjeniNajbolji = Convert.ToInt32(textBoxNepromjenjeni.Text);
-			}
+				//osnovni parametri
+				this.Parametri.VelPopulacije = Convert.ToInt32(textBoxVelicinaPopulacije.Text);
+				// Only the field of the chosen stopping rule is written; the other keeps the value it
+				// had in the copy, so it survives a later switch back.
+				if (radioButtonBrojGeneracija.Checked)
+				{
+					this.Parametri.UvjetZaustavljanja = 0;
+					this.Parametri.BrojGeneracija = Convert.ToInt32(textBoxBrojGeneracija.Text);
+				}
+				else
+				{
+					this.Parametri.UvjetZaustavljanja = 1;
+					this.Parametri.NepromjenjeniNajbolji = Convert.ToInt32(textBoxNepromjenjeni.Text);
+				}
 
-			this.Parametri.BrisanjeDuplikata = checkBoxBrisanjeDuplikata.Checked;
+				this.Parametri.BrisanjeDuplikata = checkBoxBrisanjeDuplikata.Checked;
 
-			//selekcija
-			if (radioButtonPrirodnaSelekcija.Checked)
-			{
-				this.Parametri.VrstaSelekcije = 0;
-				// The decimal-to-short cast truncates any fractional part; NumericUpDown's default
-				// range of 0 to 100 keeps the value within short.
-				this.Parametri.VjerojatnostKrizanja = (short)numericUpDownPrirodna.Value;
-			}
-			else
-			{
-				this.Parametri.VrstaSelekcije = 1;
-				this.Parametri.VjerojatnostKrizanja = (short)numericUpDownTurnirniSelekcija.Value;
-			}
-			this.Parametri.Epsilon = Convert.ToDouble(textBoxEpsilon.Text);
-			this.Parametri.VelTurnira = (short)numericUpDownTurniri.Value;
+				//selekcija
+				if (radioButtonPrirodnaSelekcija.Checked)
+				{
+					this.Parametri.VrstaSelekcije = 0;
+					// The decimal-to-short cast truncates any fractional part; NumericUpDown's default
+					// range of 0 to 100 keeps the value within short.
+					this.Parametri.VjerojatnostKrizanja = (short)numericUpDownPrirodna.Value;
+				}
+				else
+				{
+					this.Parametri.VrstaSelekcije = 1;
+					this.Parametri.VjerojatnostKrizanja = (short)numericUpDownTurnirniSelekcija.Value;
+				}
+				this.Parametri.Epsilon = Convert.ToDouble(textBoxEpsilon.Text);
+				this.Parametri.VelTurnira = (short)numericUpDownTurniri.Value;
 
-			//krizanje
-			if (radioButtonGSX.Checked)
-				this.Parametri.VrstaKrizanja = 0;
-			else if (radioButtonGreedyCrossover.Checked)
-				this.Parametri.VrstaKrizanja = 1;
-			else
-				this.Parametri.VrstaKrizanja = 2;
+				//krizanje
+				if (radioButtonGSX.Checked)
+					this.Parametri.VrstaKrizanja = 0;
+				else if (radioButtonGreedyCrossover.Checked)
+					this.Parametri.VrstaKrizanja = 1;
+				else
+					this.Parametri.VrstaKrizanja = 2;
 
-			//mutacja
-			if (radioButtonJednostavna.Checked)
-				this.Parametri.VrstaMutacije = 0;
-			// Independent ifs, not else-if: radio buttons in one container are mutually exclusive,
-			// so at most one of these assigns.
-			if (radioButtonGreedySwap.Checked)
-				this.Parametri.VrstaMutacije = 1;
-			if (radioButton2opt.Checked)
-				this.Parametri.VrstaMutacije = 2;
+				//mutacja
+				if (radioButtonJednostavna.Checked)
+					this.Parametri.VrstaMutacije = 0;
+				// Independent ifs, not else-if: radio buttons in one container are mutually exclusive,
+				// so at most one of these assigns.
+				if (radioButtonGreedySwap.Checked)
+					this.Parametri.VrstaMutacije = 1;
+				if (radioButton2opt.Checked)
+					this.Parametri.VrstaMutacije = 2;
 			
-			this.Parametri.VjerojatnostMutacije = (short)vjerojatnostMutacijeUpDown.Value;
+				this.Parametri.VjerojatnostMutacije = (short)vjerojatnostMutacijeUpDown.Value;
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(this, ex.Message);
+				return;
+			}
+
+			// An empty population has no best tour. Natural selection breeds every child from two
+			// distinct tours that it keeps, and a tournament draws VelTurnira distinct tours, so with
+			// fewer a generation never ends.
+			int brKrizanja = this.Parametri.VelPopulacije * this.Parametri.VjerojatnostKrizanja / 100;
+			if (this.Parametri.VelPopulacije < 1
+				|| (brKrizanja > 0 && this.Parametri.VrstaSelekcije == 0 && this.Parametri.VelPopulacije - brKrizanja < 2)
+				|| (brKrizanja > 0 && this.Parametri.VrstaSelekcije == 1 && this.Parametri.VelPopulacije < this.Parametri.VelTurnira))
+			{
+				MessageBox.Show(this, "Populacija je premala za odabranu selekciju i vjerojatnost krizanja!");
+				return;
+			}
+			this.DialogResult = DialogResult.OK;
 		}
 
 		private void buttonDefault_Click(object sender, System.EventArgs e)

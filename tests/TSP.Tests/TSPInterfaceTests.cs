@@ -17,6 +17,8 @@ namespace TSP.Tests
 		// The window as a user leaves it after clicking the cities and "Ucitaj Udaljenosti".
 		static TSPInterface Prozor(Point[] tocke)
 		{
+			// A control touched from the algorithm's thread then throws, as it may on Windows.
+			Control.CheckForIllegalCrossThreadCalls = true;
 			TSPInterface prozor = new TSPInterface();
 			prozor.Show();
 			Panel ploca = Pomoc.Polje<Panel>(prozor, "CrtacaPloca");
@@ -56,9 +58,25 @@ namespace TSP.Tests
 			Assert.Equal("12", g.GetValue("info", "brojGradova"));
 			Assert.Equal("60 200", g.GetValue("tocke", "t0"));
 			Assert.Equal("60 80", g.GetValue("tocke", "t11"));
+			Assert.StartsWith("Ne mogu procitati tocke/t12!", Assert.Throws<Exception>(() => g.GetValue("tocke", "t12")).Message);
 
 			Exception ex = Assert.Throws<Exception>(() => new gradovi(System.IO.Path.Combine(izlaz, "TSP.Tests.dll")));
 			Assert.StartsWith("Ne mogu otvoriti datoteku!", ex.Message);
+		}
+
+		[Fact]
+		public void T1_UcitajDrawsTheCitiesOfTheChosenFile_AndDropsOneClickedCity()
+		{
+			Pomoc.Dijalozi(Pomoc.Datoteka(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "gradovi12.xml")));
+			TSPInterface prozor = Prozor(new Point[] { new Point(50, 50) });
+			Assert.Equal(12, Pomoc.Polje<int>(prozor, "brGradova"));
+			Assert.Equal(12, Pomoc.Polje<ArrayList>(prozor, "tocke").Count);
+			Assert.Equal(48, Pomoc.Polje<GraphicsPath>(prozor, "mousePath").PointCount);
+			// t0 is "60 200" and t11 "60 80".
+			Assert.Equal(120, Pomoc.Polje<double[][]>(prozor, "kord")[0][11], 6);
+			Assert.True(Pomoc.Polje<Button>(prozor, "buttonParametri").Visible);
+			Assert.False(Pomoc.Polje<Button>(prozor, "ucitajUdaljenosti").Enabled);
+			prozor.Close();
 		}
 
 		[Fact]
@@ -84,28 +102,18 @@ namespace TSP.Tests
 			parametri.VelTurnira = 7;
 			parametri.Epsilon = 0.5;
 
-			Timer timer = new Timer();
-			timer.Interval = 50;
-			timer.Tick += delegate
+			Pomoc.Dijalozi(delegate (Form forma)
 			{
-				foreach (Form f in Application.OpenForms)
-				{
-					parametriForm forma = f as parametriForm;
-					if (forma == null) continue;
-					timer.Stop();
-					Pomoc.Klik(forma, "buttonDefault_Click");
-					Pomoc.Polje<TextBox>(forma, "textBoxVelicinaPopulacije").Text = "40";
-					Pomoc.Polje<RadioButton>(forma, "radioButtonNepromjenjeni").Checked = true;
-					Pomoc.Polje<TextBox>(forma, "textBoxNepromjenjeni").Text = "7";
-					Pomoc.Polje<RadioButton>(forma, "radioButtonTurnirskaSelekcija").Checked = true;
-					Pomoc.Polje<NumericUpDown>(forma, "numericUpDownTurnirniSelekcija").Value = 50;
-					Pomoc.Polje<RadioButton>(forma, "radioButtonPMX").Checked = true;
-					Pomoc.Polje<RadioButton>(forma, "radioButtonGreedySwap").Checked = true;
-					Pomoc.Polje<Button>(forma, "buttonOK").PerformClick();
-					break;
-				}
-			};
-			timer.Start();
+				Pomoc.Klik(forma, "buttonDefault_Click");
+				Pomoc.Polje<TextBox>(forma, "textBoxVelicinaPopulacije").Text = "40";
+				Pomoc.Polje<RadioButton>(forma, "radioButtonNepromjenjeni").Checked = true;
+				Pomoc.Polje<TextBox>(forma, "textBoxNepromjenjeni").Text = "7";
+				Pomoc.Polje<RadioButton>(forma, "radioButtonTurnirskaSelekcija").Checked = true;
+				Pomoc.Polje<NumericUpDown>(forma, "numericUpDownTurnirniSelekcija").Value = 50;
+				Pomoc.Polje<RadioButton>(forma, "radioButtonPMX").Checked = true;
+				Pomoc.Polje<RadioButton>(forma, "radioButtonGreedySwap").Checked = true;
+				Pomoc.Polje<Button>(forma, "buttonOK").PerformClick();
+			});
 			Pomoc.Klik(prozor, "buttonParametri_Click");
 
 			Assert.Equal(40, parametri.VelPopulacije);
@@ -121,6 +129,35 @@ namespace TSP.Tests
 			Assert.Equal(0.00005, parametri.Epsilon);
 			Assert.True(Pomoc.Polje<Button>(prozor, "buttonStart").Visible);
 			Assert.False(Pomoc.Polje<Button>(prozor, "buttonParametri").Enabled);
+			prozor.Close();
+		}
+
+		[Fact]
+		public void T3_OkKeepsTheDialogOpenOnANonNumberOrAPopulationTooSmallToBreed()
+		{
+			TSPInterface prozor = Prozor(Tocke);
+			Parametri parametri = Pomoc.Polje<Parametri>(prozor, "parametri");
+			Pomoc.Dijalozi(
+				delegate (Form forma)
+				{
+					Pomoc.Polje<TextBox>(forma, "textBoxVelicinaPopulacije").Text = "sto";
+					Pomoc.Polje<Button>(forma, "buttonOK").PerformClick();
+				},
+				Pomoc.Zatvori,
+				delegate (Form forma)
+				{
+					// With 95 per cent of 20 tours replaced, one parent is left.
+					Pomoc.Polje<TextBox>(forma, "textBoxVelicinaPopulacije").Text = "20";
+					Pomoc.Polje<NumericUpDown>(forma, "numericUpDownPrirodna").Value = 95;
+					Pomoc.Polje<Button>(forma, "buttonOK").PerformClick();
+				},
+				Pomoc.Zatvori,
+				Pomoc.Zatvori);
+			Pomoc.Klik(prozor, "buttonParametri_Click");
+
+			Assert.Equal(100, parametri.VelPopulacije);
+			Assert.Equal(30, parametri.VjerojatnostKrizanja);
+			Assert.False(Pomoc.Polje<Button>(prozor, "buttonStart").Visible);
 			prozor.Close();
 		}
 
@@ -142,12 +179,18 @@ namespace TSP.Tests
 			parametri.UvjetZaustavljanja = uvjet;
 			parametri.BrojGeneracija = 50;
 			parametri.VelTurnira = turnir;
+			bool nacrtanaUToku = false;
+			Pomoc.Polje<Panel>(prozor, "CrtacaPloca").Paint += delegate
+			{
+				nacrtanaUToku |= !Gotov(prozor) && Pomoc.Polje<bool>(prozor, "crtajStazu");
+			};
 
 			Pomoc.Klik(prozor, "buttonStart_Click");
 			Assert.True(Pomoc.Cekaj(() => Gotov(prozor), 120));
 			Pomoc.Cekaj(() => false, 0);
 
 			ProvjeriStazu(prozor, Tocke.Length);
+			Assert.True(nacrtanaUToku);
 			Assert.True(Pomoc.Polje<bool>(prozor, "crtajStazu"));
 			Assert.True(Pomoc.Polje<Button>(prozor, "buttonParametri").Enabled);
 			prozor.Close();
